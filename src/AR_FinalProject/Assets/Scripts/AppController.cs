@@ -40,7 +40,11 @@ public class AppController : MonoBehaviour {
 	}
 
 	public void LoadScene(int index) {
-		Application.LoadLevel (index);
+		if (loadingScreen != null) {
+			StartCoroutine (FadeAndLoad (index));
+		} else {
+			Application.LoadLevel (index);
+		}
 	}
 
 	void Update() {
